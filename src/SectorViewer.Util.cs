@@ -1,0 +1,62 @@
+using System;
+using System.Security.Cryptography;
+using System.Runtime.InteropServices;
+namespace SectorViewer
+{
+    public class Util
+    {
+
+
+
+
+        /// <summary>
+        /// At 33832 sectors per second, 2,000,000,000 sectors give 59116 seconds, 985 minutes,
+        /// shown as "0h:25m"; the first division yields seconds, not minutes.
+        /// </summary>
+        public string estimateScanningDuration(long driveSizeInSectors)
+        {
+
+            //approx. 33832 sectors read per second
+            long minutes = driveSizeInSectors / 33832; 
+            minutes = minutes / 60;
+            
+            long seconds = minutes % 60;
+            minutes = minutes / 60;
+            string workTime = string.Format("{0}h:{1:d2}m", minutes, seconds);
+            return workTime;
+        }
+
+
+        public string calculateMD5(byte[] hexBuffer)
+        {
+            // The provider is never disposed.
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider(); ;
+            hexBuffer = md5.ComputeHash(hexBuffer);
+
+            string myMd5File = "";
+            for (int i = 0; i < hexBuffer.Length; i++)
+                myMd5File += hexBuffer[i].ToString("x2").ToLower();
+            string myMd5File1 = string.Format("MD5 of the sector: {0}", myMd5File);
+            return myMd5File1;
+        }
+
+        public string generateDriveName(string driveType, int driveNumber)
+        {
+            // Produces a device path such as \\.\PhysicalDrive0.
+            string character = string.Format("\\\\.\\{0}{1}", driveType, driveNumber);
+            return character;
+        }
+
+        //makes version check for FCL support
+        public int getFrameWorkVersion()
+        {
+
+            // Only the exact string "v1.1.4322" avoids the message; the method always returns 1.
+            string ver = RuntimeEnvironment.GetSystemVersion();
+            if ((!ver.Equals("v1.1.4322")))
+                Console.WriteLine("Install NET Framework 1.1");
+
+                    return 1;
+        }
+    }
+}
