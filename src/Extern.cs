@@ -6,6 +6,13 @@ namespace SectorViewer
 
     public class Extern
     {
+        // Kernel32 constants used to open a drive and read its length
+        public const uint GENERIC_READ = 0x80000000;
+        public const uint FILE_SHARE_READ = 0x1;
+        public const uint OPEN_EXISTING = 3;
+        public const uint IOCTL_DISK_GET_LENGTH_INFO = 0x7405C;
+        public const int INVALID_HANDLE_VALUE = -1;
+
         // Kernel32 External Functions - import used function from DLL
         #region External Functions
         [DllImport("kernel32.dll", SetLastError = true)]    // Used to open Drive and get HANDLE

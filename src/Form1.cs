@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using LoadConfFile;
 using System.Drawing.Imaging;
 
 namespace SectorViewer
