@@ -1851,6 +1851,7 @@ namespace SectorViewer
 				}
 
 				// Load checklistbox
+				this.checkedListBox1.Items.Clear();
 				for(int i=0; i<max; i++) 
 				{
 					long element = Convert.ToInt64(General.Variables.sectorAddressArray[i]);

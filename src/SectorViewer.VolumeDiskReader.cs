@@ -67,6 +67,9 @@ namespace SectorViewer
             int driveTypeIsRead;
             string volumeDiskName;
 
+            // Start from an empty list, otherwise a second call lists every volume again
+            Variables.volumeArray.Clear();
+
             for (driveTypeIsRead = 0; driveTypeIsRead < 26; driveTypeIsRead++)
             {
                 convertVolumeLetter(Convert.ToString(alphabet[driveTypeIsRead]));
