@@ -36,14 +36,14 @@ namespace SectorViewer.Tests
             byte[] image = new byte[sectors * 512];
             for (int i = 0; i < image.Length; i++)
                 image[i] = (byte)(i % 251);
-            byte[] jpeg = Jpeg(true);
+            byte[] jpeg = JpegWithExif();
             foreach (int sector in jpegSectors)
                 Array.Copy(jpeg, 0, image, sector * 512, jpeg.Length);
             File.WriteAllBytes(Path.Combine(Folder, name), image);
             return image;
         }
 
-        public static byte[] Jpeg(bool withExif)
+        public static byte[] JpegWithExif()
         {
             Bitmap bitmap = new Bitmap(64, 48);
             using (Graphics graphics = Graphics.FromImage(bitmap))
@@ -51,8 +51,6 @@ namespace SectorViewer.Tests
             MemoryStream stream = new MemoryStream();
             bitmap.Save(stream, ImageFormat.Jpeg);
             byte[] jpeg = stream.ToArray();
-            if (!withExif)
-                return jpeg;
 
             // An APP1 segment after APP0 whose TIFF block holds Make, Model and DateTime as ASCII
             string[] values = { "TestMake", "TestModel", "2026:12:14 10:00:00" };
@@ -86,12 +84,11 @@ namespace SectorViewer.Tests
             return result.ToArray();
         }
 
-        public Form1 Show()
+        public void Show()
         {
             Form = new Form1();
             Form.Show();
             Application.DoEvents();
-            return Form;
         }
 
         public T Get<T>(string field)
@@ -101,7 +98,7 @@ namespace SectorViewer.Tests
 
         public string Text(string field)
         {
-            object value = typeof(Form1).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
+            object value = Get<object>(field);
             return value is Control ? ((Control)value).Text : ((StatusBarPanel)value).Text;
         }
 
@@ -123,9 +120,9 @@ namespace SectorViewer.Tests
             Application.DoEvents();
         }
 
-        public object Handler(string method, EventArgs e)
+        public void Handler(string method, EventArgs e)
         {
-            return typeof(Form1).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { Form, e });
+            typeof(Form1).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { Form, e });
         }
 
         public void Dispose()

@@ -111,7 +111,7 @@ namespace SectorViewer.Tests
             ExifReader reader = new ExifReader();
             // As the program reads it: a 5 MiB window starting with the picture
             MemoryStream window = new MemoryStream(new byte[5242880]);
-            byte[] jpeg = FormHarness.Jpeg(true);
+            byte[] jpeg = FormHarness.JpegWithExif();
             window.Write(jpeg, 0, jpeg.Length);
 
             string info = reader.getExifInfo(new Bitmap(window));
