@@ -49,7 +49,7 @@ namespace SectorViewer
 
 
             //Converting byte array to image
-            FileStream ImagefileStream = File.OpenWrite(string.Format("export_{0}.jpg", startSector));
+            FileStream ImagefileStream = File.Create(string.Format("export_{0}.jpg", startSector));
             // The raw bytes are written unchanged, and the name always ends in .jpg whatever the
             // format is. For example, sector 2048 becomes export_2048.jpg.
             ImagefileStream.Write(stream, 0, stream.Length);
@@ -77,7 +77,7 @@ namespace SectorViewer
             try
             {
                 img = new Bitmap(memoryStream);
-                Image.FromStream(memoryStream);
+                Image.FromStream(memoryStream).Dispose();
             }
             catch (Exception e)
             {
@@ -101,7 +101,7 @@ namespace SectorViewer
             bool bImage = false;
             try
             {
-                Image.FromStream(memoryStream);
+                Image.FromStream(memoryStream).Dispose();
                 bImage = true;
             }
             catch (Exception e)

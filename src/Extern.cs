@@ -26,7 +26,7 @@ namespace SectorViewer
         /// of the sector size.
         /// </summary>
         [DllImport("Kernel32.dll", SetLastError = true)]    // Used to move file pointer to given address
-        public static extern bool SetFilePointerEx(IntPtr driveHandle, long liDistanceToMove, out IntPtr lpNewFilePointer, uint dwMoveMethod);
+        public static extern bool SetFilePointerEx(IntPtr driveHandle, long liDistanceToMove, out long lpNewFilePointer, uint dwMoveMethod);
 
         /// <summary>
         /// nNumberOfBytesToRead must not exceed lpBuffer.Length. On raw volumes it also has to be a
@@ -43,7 +43,7 @@ namespace SectorViewer
         /// here.
         /// </summary>
         [DllImport("Kernel32.dll", SetLastError = true)]    // Used to get drive length
-        public static extern bool DeviceIoControl(IntPtr driveHandle, uint dwIoControlCode, IntPtr lpInBuffer, uint nInBufferSize, out Int64 lpOutBuffer, Int64 nOutBufferSize, out uint lpBytesReturned, IntPtr lpOverlapped);
+        public static extern bool DeviceIoControl(IntPtr driveHandle, uint dwIoControlCode, IntPtr lpInBuffer, uint nInBufferSize, out Int64 lpOutBuffer, uint nOutBufferSize, out uint lpBytesReturned, IntPtr lpOverlapped);
         #endregion External Functions
     }
 }

@@ -872,9 +872,8 @@ namespace SectorViewer
 			// and show base info in the status bar
 			SectorNrPanel.Text = string.Format("PS: {0}", tempSectorAddress);
 			TotalSectorsPanel.Text = string.Format(" {0}", General.Variables.lastSectorOfDisk);
-			// The trackbar takes an int. Convert.ToInt32 throws OverflowException once the last
-			// sector index exceeds Int32.MaxValue.
-			this.trackBar1.Maximum = Convert.ToInt32(General.Variables.lastSectorOfDisk);
+			// The trackbar takes an int, so it reaches no further than sector Int32.MaxValue.
+			this.trackBar1.Maximum = Convert.ToInt32(Math.Min(General.Variables.lastSectorOfDisk, Int32.MaxValue));
 			
 			// split the volume name to get volume letter
 			volume = this.comboBox1.Text;
@@ -902,6 +901,7 @@ namespace SectorViewer
 			
 			// load the new sector
 			loadSector();
+			this.loadSectorOnForm1();
 		}
 
 		#region Handlers
@@ -916,7 +916,7 @@ namespace SectorViewer
 		{
 			// after changing the value with a track bar 
 			// mouse button is released
-			General.Variables.sectorAddress = Convert.ToInt64(SectorBox1.Text.ToString());
+			this.loadSector();
 			SectorNrPanel.Text = string.Format("PS: {0}", General.Variables.sectorAddress);
 			this.PrintHexTabel();
 		}
@@ -924,7 +924,7 @@ namespace SectorViewer
 		private void trackBar1_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// update after any key is pressed when the value in the sectorbox is changed
-			General.Variables.sectorAddress = Convert.ToInt64(SectorBox1.Text.ToString());
+			this.loadSector();
 			SectorNrPanel.Text = string.Format("PS: {0}", General.Variables.sectorAddress);
 			this.PrintHexTabel();
 		}
@@ -958,9 +958,8 @@ namespace SectorViewer
 		}
 
 		/// <summary>
-		/// The shared sector address must already be within 0..lastSectorOfDisk. Setting
-		/// trackBar1.Value outside the trackbar's Minimum..Maximum throws
-		/// ArgumentOutOfRangeException.
+		/// The shared sector address must already be within 0..lastSectorOfDisk. A sector past
+		/// Int32.MaxValue puts the trackbar at its Maximum.
 		/// </summary>
 		private void loadSectorOnForm1()
 		{
@@ -974,7 +973,7 @@ namespace SectorViewer
 			this.SectorBox1.Text = string.Format("{0}", General.Variables.sectorAddress);
 			
 			// and set the trackbar value
-			this.trackBar1.Value = Convert.ToInt32(General.Variables.sectorAddress);
+			this.trackBar1.Value = Convert.ToInt32(Math.Min(General.Variables.sectorAddress, this.trackBar1.Maximum));
 			
 			// load sector
 			this.PrintHexTabel();
@@ -1325,7 +1324,7 @@ namespace SectorViewer
 				// if the current sector is out of
 				// bounds after a different device is selected
 				// set it back to 0
-				if (Convert.ToInt64(this.SectorBox1.Text.ToString()) > General.Variables.lastSectorOfDisk)
+				if (this.SectorBox1.Text.Length == 0 || Convert.ToInt64(this.SectorBox1.Text.ToString()) > General.Variables.lastSectorOfDisk)
 				{
 					General.Variables.sectorAddress = 0;
 					this.SectorBox1.Text = string.Format("0");
@@ -1333,7 +1332,7 @@ namespace SectorViewer
 					
 				this.loadSector();
 				TotalSectorsPanel.Text = string.Format(" {0}", General.Variables.lastSectorOfDisk);
-				this.trackBar1.Maximum = Convert.ToInt32(General.Variables.lastSectorOfDisk);
+				this.trackBar1.Maximum = Convert.ToInt32(Math.Min(General.Variables.lastSectorOfDisk, Int32.MaxValue));
 
 				DiskPanel.Text = "File Mode";
 				InfoPanel.ToolTipText = string.Format(" {0}",fileName);
@@ -1423,7 +1422,8 @@ namespace SectorViewer
 		/// Turns a selection in the text box into the matching range in the hex box. The counter
 		/// grows by 3 per selected character, so 4 characters become 12 hex positions from 3 ×
 		/// start. With no selection, one character and three hex positions are selected. The
-		/// counter is reset to 0 afterwards because it is shared with the hex box handlers.
+		/// counter starts at 0 and is reset to 0 afterwards because it is shared with the hex box
+		/// handlers.
 		/// </summary>
 		private void textBox3SelectByte()
 		{
@@ -1433,7 +1433,8 @@ namespace SectorViewer
 			int textBox3CursorLengh = this.textBox3.SelectionLength;
 			
 			// Count the number of bytes in hex string
-			// to get position of them
+			// to get position of them, from 0 whatever the hex box left in the counter
+			General.Variables.highlightCounter = 0;
 			for (int i=0; i<textBox3CursorLengh; i++)
 			{
 				General.Variables.highlightCounter += 3;
@@ -1509,13 +1510,13 @@ namespace SectorViewer
 			// so we see the selection
 			int char1 = this.textBox2.SelectionStart - 3;
 			
-			// move cursor for one position
-			this.textBox2.Select(char1, 3);
-	
 			// guard against cases when cursor is on the first element 
 			if (char1 < 0)
 				char1 = 0;
 			
+			// move cursor for one position
+			this.textBox2.Select(char1, 3);
+	
 			//Select current character 
 			if ((char1-1) % 3 == 0)
 				char1 = char1 +2;
@@ -1638,6 +1639,8 @@ namespace SectorViewer
 		// Handle for picturebox
 		public void printImage( Bitmap bitmapImage)
 		{
+			// The picture shown so far is released once the new one is in place
+			Image oldImage = pictureBox1.Image;
 			try
 			{
 				// Print image			
@@ -1649,6 +1652,8 @@ namespace SectorViewer
 				// If assigning the image fails, the placeholder background image is shown instead.
 				pictureBox1.Image = this.pictureBox1.BackgroundImage;
 			}
+			if (oldImage != null && oldImage != this.pictureBox1.BackgroundImage)
+				oldImage.Dispose();
 		}
 		/// <summary>
 		/// Moves to the next found address, wrapping from the last one to the first. It shows that
@@ -1677,14 +1682,13 @@ namespace SectorViewer
 			
 			// Display the current address of the sector in text box
 			this.SectorBox1.Text = string.Format("{0}", General.Variables.sectorAddressArray[address]);
-			// The stored address must fit both an int and the trackbar range. Otherwise
-			// Convert.ToInt32 or the Value setter throws.
-			this.trackBar1.Value = Convert.ToInt32(General.Variables.sectorAddressArray[address]);
+			// The trackbar stops at its Maximum, which a sector past Int32.MaxValue exceeds.
+			this.trackBar1.Value = Convert.ToInt32(Math.Min(Convert.ToInt64(General.Variables.sectorAddressArray[address]), this.trackBar1.Maximum));
 			SectorNrPanel.Text = string.Format("PS: {0}", General.Variables.sectorAddressArray[address]);
 
 			//Load the sector in General static variable
 			General.Variables.sectorAddress = Convert.ToInt64(General.Variables.sectorAddressArray[address]);
-			int tempSectoraddress = Convert.ToInt32(General.Variables.sectorAddressArray[address]);
+			long tempSectoraddress = Convert.ToInt64(General.Variables.sectorAddressArray[address]);
 			// Display sector in hex view
 			this.PrintHexTabel();
 
@@ -1741,12 +1745,12 @@ namespace SectorViewer
 			
 			// Display the current address of the sector in text box
 			this.SectorBox1.Text = string.Format("{0}", General.Variables.sectorAddressArray[address]);
-			this.trackBar1.Value = Convert.ToInt32(General.Variables.sectorAddressArray[address]);
+			this.trackBar1.Value = Convert.ToInt32(Math.Min(Convert.ToInt64(General.Variables.sectorAddressArray[address]), this.trackBar1.Maximum));
 			SectorNrPanel.Text = string.Format("PS: {0}", General.Variables.sectorAddressArray[address]);
 
 			//Load the sector in General static variable
 			General.Variables.sectorAddress = Convert.ToInt64(General.Variables.sectorAddressArray[address]);
-			int tempSectoraddress = Convert.ToInt32(General.Variables.sectorAddressArray[address]);
+			long tempSectoraddress = Convert.ToInt64(General.Variables.sectorAddressArray[address]);
 			// Display sector in hex view
 			this.PrintHexTabel();
 
@@ -1812,11 +1816,11 @@ namespace SectorViewer
 				// Display the formation on StatusBar and SectorNrBox
 				SectorNrPanel.Text = string.Format("PS: {0}", General.Variables.sectorAddressArray[tempCurrentAddress]);	
 				this.SectorBox1.Text = string.Format("{0}", General.Variables.sectorAddressArray[tempCurrentAddress]);
-				this.trackBar1.Value = Convert.ToInt32(General.Variables.sectorAddressArray[tempCurrentAddress]);				
+				this.trackBar1.Value = Convert.ToInt32(Math.Min(Convert.ToInt64(General.Variables.sectorAddressArray[tempCurrentAddress]), this.trackBar1.Maximum));				
 				Console.WriteLine("\nLoad Sector: {0}",this.SectorBox1.Text.ToString());
 				
 				// Load the sector and show in hex view
-				int tempSectorAddress = Convert.ToInt32(General.Variables.sectorAddressArray[tempCurrentAddress]);
+				long tempSectorAddress = Convert.ToInt64(General.Variables.sectorAddressArray[tempCurrentAddress]);
 				this.PrintHexTabel();				
 
 				// enable buttons
@@ -1879,7 +1883,7 @@ namespace SectorViewer
 		private void menuItemExportAsFile_Click(object sender, System.EventArgs e)
 		{
 			// Load the sector
-			long tempAddress = Convert.ToInt64(this.SectorBox1.Text.ToString());
+			long tempAddress = this.SectorBox1.Text.Length == 0 ? 0 : Convert.ToInt64(this.SectorBox1.Text.ToString());
 
 			// get the size of drive		
 			long maximumSize = Convert.ToInt64(labelDriveSize.Text.ToString());

@@ -56,11 +56,10 @@ namespace SectorViewer
                 string line;
                 while ((line = sr.ReadLine()) != null)
                 {
-                    // An empty line makes Substring(0, 1) throw, so the file must contain no blank
-                    // lines.
-                    if (line.Substring(0, 1) == "$")
+                    // Empty lines are skipped, outside and inside a profile.
+                    if (line.StartsWith("$"))
                     {
-                        while (line.Substring(0, 1) == "$")
+                        while (line.StartsWith("$"))
                         {
                             {
                                 Profile prof = new Profile();
@@ -69,10 +68,10 @@ namespace SectorViewer
                                 // The inner loop stops on the next "$" line, which the outer while
                                 // then treats as the start of the following profile without
                                 // reading a new line.
-                                while (line.Substring(0, 1) != "$")
+                                while (line != null && !line.StartsWith("$"))
                                 {
 
-                                    if (line.Substring(0, 1) != "#")
+                                    if (line.Length > 0 && !line.StartsWith("#"))
                                     {
                                         string[] profileValues = line.Split(',');
                                         fileSignature = profileValues[0];

@@ -48,7 +48,7 @@ namespace SectorViewer
             fileClass.addToLogFile(string.Format("Search for pattern: {0}", patternString));
             fileClass.addToLogFile(string.Format("Starts {0} scanning", driveName));
             fileClass.addToLogFile(string.Format("Drive size: {0} sectors", driveSize / 512));
-            fileClass.addToLogFile(string.Format("Scanning block size {0} kb", Convert.ToDouble(sectorSize) / 1024));
+            fileClass.addToLogFile(string.Format("Scanning block size {0} kb", Convert.ToDouble(scanningBlockSize) / 1024));
 
             // Starts the results file empty, so each scan replaces earlier hits for this drive.
             fileClass.createFile(fileName, "");
@@ -57,10 +57,10 @@ namespace SectorViewer
             {
                 // Opens and closes the drive handle for every sector, so this mode is much slower
                 // than block mode.
-                for (int i = 0; i < driveSize / 512; i++)
+                for (long i = 0; i < driveSize / 512; i++)
                 {
                     byte[] sector = readDrive.readSector(driveName, i, sectorSize, 512);
-                    if (comparePatterns(sector, pattern))
+                    if (sector != null && comparePatterns(sector, pattern))
                     {
                         Console.WriteLine("\nPattern from sector {0}", i);
                         fileClass.addToLogFile(string.Format("Found pattern from sector: {0}", i));
@@ -81,6 +81,9 @@ namespace SectorViewer
                     // first sector.
                     long absoluteSectorAddress = i * scanningBlockSize / 512;
                     byte[] chunk = readDrive.readSector(driveName, absoluteSectorAddress, scanningBlockSizeInSectors, scanningBlockSizeInSectors);
+                    // A block that does not read has no hit
+                    if (chunk == null)
+                        continue;
 
                     //reading sector by sector
                     
@@ -112,7 +115,7 @@ namespace SectorViewer
                     long readAddress = i + leftOverAddress;
                     Console.WriteLine("Reading sector {0}", readAddress);
                     byte [] sector = readDrive.readSector(driveName, readAddress, sectorSize, 512);
-                    if (comparePatterns(sector,pattern))
+                    if (sector != null && comparePatterns(sector,pattern))
                     {
                         Console.WriteLine("\nPattern from sector: {0}", readAddress);
                         fileClass.addToLogFile(string.Format("Found pattern from sector: {0}", readAddress));

@@ -37,9 +37,9 @@ namespace SectorViewer
         Sets the file pointer of the drive handle to specified 
         address in sectors
          *********************************************************************/
-        public IntPtr getFilePointer(IntPtr driveHandle, long liDistanceToMove, uint dwMoveMethod)
+        public long getFilePointer(IntPtr driveHandle, long liDistanceToMove, uint dwMoveMethod)
         {
-            IntPtr lpNewFilePointer;
+            long lpNewFilePointer;
 
             // The distance is given in sectors and scaled by 512 to a byte offset; on failure the
             // handle is closed here, so the caller must not use it afterwards.
@@ -51,8 +51,8 @@ namespace SectorViewer
         }
 
         /// <summary>
-        /// Tries \\.\PhysicalDrive0 upward and returns the numbers that opened; handles opened here
-        /// are not closed.
+        /// Tries \\.\PhysicalDrive0 upward and returns the numbers that opened; each handle is
+        /// closed again.
         /// </summary>
         public ArrayList checkDriveNames(int numberOfDrivesToTry)
         {
@@ -65,6 +65,7 @@ namespace SectorViewer
                 string driveName = util.generateDriveName("PhysicalDrive", i);
                 if (readDrive.openPhysicalDrive(driveName, out driveHandle))
                     codeArray.Add(i);
+                Extern.CloseHandle(driveHandle);
             }
             return codeArray;
         }
@@ -90,7 +91,7 @@ namespace SectorViewer
 
             // Output buffer size is 8 bytes, matching the single Int64 length returned by
             // IOCTL_DISK_GET_LENGTH_INFO.
-            long outSize = Marshal.SizeOf(typeof(long));
+            uint outSize = (uint)Marshal.SizeOf(typeof(long));
             uint BytesReturned = 0;
 
             // The open result is not checked; if it fails, the size query also fails.

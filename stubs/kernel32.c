@@ -49,7 +49,7 @@ int CloseHandle(intptr_t handle)
 	return close((int)handle) == 0;
 }
 
-int SetFilePointerEx(intptr_t handle, int64_t distanceToMove, intptr_t *newFilePointer, uint32_t moveMethod)
+int SetFilePointerEx(intptr_t handle, int64_t distanceToMove, int64_t *newFilePointer, uint32_t moveMethod)
 {
 	off_t position = lseek((int)handle, distanceToMove, (int)moveMethod);
 
@@ -87,7 +87,7 @@ int GetFileSizeEx(intptr_t handle, int64_t *fileSize)
 }
 
 int DeviceIoControl(intptr_t handle, uint32_t ioControlCode, void *inBuffer, uint32_t inBufferSize, int64_t *outBuffer,
-		    int64_t outBufferSize, uint32_t *bytesReturned, void *overlapped)
+		    uint32_t outBufferSize, uint32_t *bytesReturned, void *overlapped)
 {
 	if (ioControlCode != IOCTL_DISK_GET_LENGTH_INFO || !GetFileSizeEx(handle, outBuffer))
 		return 0;

@@ -125,6 +125,11 @@ namespace SectorViewer.Tests
                 harness.Handler("trackBar1_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Assert.Equal("PS: 42", harness.Text("SectorNrPanel"));
                 Assert.Equal(hexOf(image, 42), harness.Text("textBox2"));
+
+                // An emptied sector box stands for sector 0
+                harness.Get<TextBox>("SectorBox1").Text = "";
+                harness.Handler("trackBar1_KeyUp", new KeyEventArgs(Keys.Tab));
+                Assert.Equal(hexOf(image, 0), harness.Text("textBox2"));
             }
         }
 
@@ -149,6 +154,19 @@ namespace SectorViewer.Tests
                 Assert.False(harness.Get<Button>("seekNext").Enabled);
                 Assert.False(harness.Get<Button>("seekPrev").Enabled);
                 Assert.False(harness.Get<MenuItem>("menuItem1").Enabled);
+
+                using (FileStream large = File.Create(Path.Combine(harness.Folder, "PhysicalDrive2")))
+                    large.SetLength((2L << 40) + 512);
+                harness.Menu("modePhDisk");
+                harness.Get<ComboBox>("comboBox1").SelectedIndex = 2;
+                Assert.Equal(" 4294967296", harness.Text("TotalSectorsPanel"));
+                Assert.Equal(int.MaxValue, harness.Get<TrackBar>("trackBar1").Maximum);
+                harness.Click("PrevSector");
+                Assert.Equal("4294967296", harness.Text("SectorBox1"));
+                Assert.Equal(int.MaxValue, harness.Get<TrackBar>("trackBar1").Value);
+                File.WriteAllText(Path.Combine(harness.Folder, "PhysicalDrive2_results.txt"), "4294967296\n");
+                harness.Click("LoadAddresFileButton");
+                Assert.Equal("PS: 4294967296", harness.Text("SectorNrPanel"));
             }
         }
 
@@ -195,6 +213,9 @@ namespace SectorViewer.Tests
                 Assert.Equal(new[] { 3, 3, 1, 1 }, new[] { hex.SelectionStart, hex.SelectionLength, text.SelectionStart, text.SelectionLength });
                 harness.Handler("textBox2_MouseMove", click);
                 Assert.Equal("SO:1  LE:1", harness.Text("SectorOffsetPanel"));
+                hex.Select(1, 0);
+                harness.Handler("textBox2_KeyUp", new KeyEventArgs(Keys.Left));
+                Assert.Equal(new[] { 0, 3, 0, 1 }, new[] { hex.SelectionStart, hex.SelectionLength, text.SelectionStart, text.SelectionLength });
 
                 text.Select(5, 2);
                 harness.Handler("textBox3_MouseDown", click);
@@ -239,6 +260,10 @@ namespace SectorViewer.Tests
                 harness.Menu("scanRunScanner");
                 Assert.Equal(new[] { "100", "300" }, File.ReadAllLines(Path.Combine(harness.Folder, "PhysicalDrive0_results.txt")));
                 Assert.Contains("Found pattern from sector: 300", File.ReadAllText(Path.Combine(harness.Folder, "log.txt")));
+
+                File.Delete(Path.Combine(harness.Folder, "PhysicalDrive0"));
+                harness.Menu("scanRunScanner");
+                Assert.Empty(File.ReadAllLines(Path.Combine(harness.Folder, "PhysicalDrive0_results.txt")));
             }
         }
 
@@ -346,6 +371,13 @@ namespace SectorViewer.Tests
                 answer.Stop();
 
                 Assert.Equal(image.Skip(5 * 512).ToArray(), File.ReadAllBytes(Path.Combine(harness.Folder, "export 5.jpg")));
+
+                // An emptied sector box stands for sector 0, as in LoadSector
+                harness.Get<TextBox>("SectorBox1").Text = "";
+                answer.Start();
+                harness.Menu("menuItemExportAsFile");
+                answer.Stop();
+                Assert.Equal(image, File.ReadAllBytes(Path.Combine(harness.Folder, "export 0.jpg")));
             }
         }
 
@@ -384,7 +416,7 @@ namespace SectorViewer.Tests
             using (FormHarness harness = new FormHarness())
             {
                 string fileName = Path.Combine(harness.Folder, "FileSignatures.ini");
-                File.WriteAllText(fileName, "$Pictures\nFFD8FF,jpg,JPEG image\n#PNG below\n89504E47,png,PNG image\n$Archives\n504B0304,zip,ZIP archive\n");
+                File.WriteAllText(fileName, "$Pictures\nFFD8FF,jpg,JPEG image\n\n#PNG below\n89504E47,png,PNG image\n\n$Archives\n504B0304,zip,ZIP archive\n");
 
                 ArrayList profiles = LoadConfFile.ReadIniFile.Select(fileName);
                 Assert.Equal(2, profiles.Count);
