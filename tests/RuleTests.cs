@@ -37,7 +37,7 @@ namespace SectorViewer.Tests
                 scanner.scanSignatures("\\\\.\\PhysicalDrive0", 51200, 512, "FFD8FF", 20480, true);
                 Assert.Equal(expected, File.ReadAllLines(results));
 
-                // A drive that does not read gives no hits in either mode
+                // A drive that does not read gives no hits in block mode either
                 scanner.scanSignatures("\\\\.\\PhysicalDrive9", 51200, 512, "FFD8FF", 20480, false);
                 Assert.Empty(File.ReadAllLines(Path.Combine(harness.Folder, "PhysicalDrive9_results.txt")));
             }
