@@ -77,10 +77,10 @@ namespace SectorViewer
 
         public void addToLogFile(string activity)
         {
-            string dogadjaj = string.Format("{0} - {1}",DateTime.Now, activity);
+            string logEntry = string.Format("{0} - {1}",DateTime.Now, activity);
             // log.txt is relative to the current working directory, and the timestamp uses the
             // current culture format.
-            appendToFile("log.txt", dogadjaj);
+            appendToFile("log.txt", logEntry);
         }
     }
 }

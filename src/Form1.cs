@@ -1379,13 +1379,11 @@ namespace SectorViewer
 			LoadAddresFileButton.Enabled = true;
 
 			string signature = PatternBox.Text;  
-			// 20480 and true are passed to the scanner as given; their meaning lies inside
-			// PatternScanner.
-			long maximumFileSize = 20480;
-			bool largerFile = true;
+			long scanningBlockSize = 20480;
+			bool scanSectorBySector = true;
 
 
-			patternScanner.scanSignatures(selected, availableSize, 512, signature, maximumFileSize, largerFile);
+			patternScanner.scanSignatures(selected, availableSize, 512, signature, scanningBlockSize, scanSectorBySector);
 						
 		}
 
@@ -1508,20 +1506,20 @@ namespace SectorViewer
 		{
 			// give a space for the current character
 			// so we see the selection
-			int char1 = this.textBox2.SelectionStart - 3;
+			int selectionStart = this.textBox2.SelectionStart - 3;
 			
 			// guard against cases when cursor is on the first element 
-			if (char1 < 0)
-				char1 = 0;
+			if (selectionStart < 0)
+				selectionStart = 0;
 			
 			// move cursor for one position
-			this.textBox2.Select(char1, 3);
+			this.textBox2.Select(selectionStart, 3);
 	
 			//Select current character 
-			if ((char1-1) % 3 == 0)
-				char1 = char1 +2;
+			if ((selectionStart-1) % 3 == 0)
+				selectionStart = selectionStart +2;
 
-			this.textBox2.Select(char1, 3);
+			this.textBox2.Select(selectionStart, 3);
 
 			// select whole byte in the hex string
 			this.textBox2SelectByte();
@@ -1593,7 +1591,7 @@ namespace SectorViewer
 		/// Fills the profile combo box from the ini file and selects the first profile, which fires
 		/// patternComboBox_SelectedIndexChanged.
 		/// </summary>
-		private void laeProfiilid(string fileName)
+		private void loadProfiles(string fileName)
 		{
 			ArrayList allProfiles = LoadConfFile.ReadIniFile.Select(fileName);
 
@@ -1693,15 +1691,15 @@ namespace SectorViewer
 			this.PrintHexTabel();
 
 			// create a memory stream from the sector
-			MemoryStream tempFile = exporter.getMemoryStream(selected, tempSectoraddress, 1024*512*10);
+			MemoryStream sectorStream = exporter.getMemoryStream(selected, tempSectoraddress, 1024*512*10);
 
 			// check if the stream contains an image
 			// if bool is true that's a nice picture 
 			// otherwise we got just noise
-			bool testValue = exporter.isThatImage(tempFile);
+			bool isImage = exporter.isThatImage(sectorStream);
 			
 			// Show a picture
-			Bitmap picture = exporter.getImageFromMemoryStream(tempFile);
+			Bitmap picture = exporter.getImageFromMemoryStream(sectorStream);
 			printImage(picture);
 			
 			// get the picture metadata
@@ -1715,7 +1713,7 @@ namespace SectorViewer
 			{
 				// A picture is exported only when the check box is on and the stream passed the
 				// image test.
-				if (testValue)
+				if (isImage)
 
 				exporter.exportAsPicture(selected, tempSectoraddress, 1024*512*10);
 			}
@@ -1756,15 +1754,15 @@ namespace SectorViewer
 
 
 			// create a memory stream from the sector
-			MemoryStream tempFile = exporter.getMemoryStream(selected, tempSectoraddress, 1024*512*10);
+			MemoryStream sectorStream = exporter.getMemoryStream(selected, tempSectoraddress, 1024*512*10);
 
 			// check if the stream contains an image
 			// if bool is true that's a nice picture 
 			// otherwise we got just noise
-			bool testValue = exporter.isThatImage(tempFile);
+			bool isImage = exporter.isThatImage(sectorStream);
 			
 			// Show a picture
-			Bitmap picture = exporter.getImageFromMemoryStream(tempFile);
+			Bitmap picture = exporter.getImageFromMemoryStream(sectorStream);
 			printImage(picture);
 
 			// get the picture metadata
@@ -1776,7 +1774,7 @@ namespace SectorViewer
 			// export the picture
 			if (checkBoxOutputPicture.Checked)
 			{
-				if (testValue)
+				if (isImage)
 					exporter.exportAsPicture(selected, tempSectoraddress, 1024*512*10);
 			}
 		}
@@ -1830,15 +1828,15 @@ namespace SectorViewer
 				menuItem1.Enabled = true;
 
 				// create a memory stream from the sector
-				MemoryStream tempFile = exporter.getMemoryStream(selected, tempSectorAddress, 1024*512*10);
+				MemoryStream sectorStream = exporter.getMemoryStream(selected, tempSectorAddress, 1024*512*10);
 
 				// check if the stream contains an image
 				// if bool is true that's a nice picture 
 				// otherwise we got just noise
-				bool testValue = exporter.isThatImage(tempFile);
+				bool isImage = exporter.isThatImage(sectorStream);
 			
 				// Show a picture
-				Bitmap picture = exporter.getImageFromMemoryStream(tempFile);
+				Bitmap picture = exporter.getImageFromMemoryStream(sectorStream);
 				printImage(picture);
 
 				// get the picture metadata
@@ -1850,7 +1848,7 @@ namespace SectorViewer
 				// export the picture
 				if (checkBoxOutputPicture.Checked)
 				{
-					if (testValue)
+					if (isImage)
 						exporter.exportAsPicture(selected, tempSectorAddress, 1024*512*10);
 				}
 

@@ -20,7 +20,7 @@ namespace SectorViewer
             //last sector of the current drive
             public static long lastSectorOfDisk;
 
-            //current address of the byte in the current sector
+            //index of the current hit in sectorAddressArray
             public static int currentAddress;
 
             /// <summary>

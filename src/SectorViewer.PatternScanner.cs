@@ -31,11 +31,9 @@ namespace SectorViewer
 
             long leftOverAddress = calculateLeftoverBlockAddress(driveSize, scanningBlockSize);
 
-            // Despite its name this holds the block size in bytes; the inner loop divides it by
-            // 512 to get sectors.
-            uint scanningBlockSizeInSectors = Convert.ToUInt32(scanningBlockSize);
+            uint scanningBlockSizeInBytes = Convert.ToUInt32(scanningBlockSize);
 
-            int patternFoundStatus = 0;
+            int patternsFound = 0;
 
             // The pattern is a hex string, two characters per byte; an odd trailing character is
             // dropped.
@@ -65,7 +63,7 @@ namespace SectorViewer
                         Console.WriteLine("\nPattern from sector {0}", i);
                         fileClass.addToLogFile(string.Format("Found pattern from sector: {0}", i));
                         fileClass.appendToFile(fileName, Convert.ToString(i));
-                        patternFoundStatus++;
+                        patternsFound++;
                     }
                     if (i % 1000 == 0)
                         Console.Write(".");
@@ -73,14 +71,14 @@ namespace SectorViewer
             }
             else
             {
-                long testStatus = 0;
+                long sectorsScanned = 0;
                 for (long i = 0; i < numberOfFullBlocks; i++)
                 {
                     
                     // Block i starts at byte i * scanningBlockSize; dividing by 512 gives its
                     // first sector.
                     long absoluteSectorAddress = i * scanningBlockSize / 512;
-                    byte[] chunk = readDrive.readSector(driveName, absoluteSectorAddress, scanningBlockSizeInSectors, scanningBlockSizeInSectors);
+                    byte[] chunk = readDrive.readSector(driveName, absoluteSectorAddress, scanningBlockSizeInBytes, scanningBlockSizeInBytes);
                     // A block that does not read has no hit
                     if (chunk == null)
                         continue;
@@ -90,7 +88,7 @@ namespace SectorViewer
                     long sectorLocalAddress = 0;
 
                     // A match only counts when the pattern sits at offset 0 of a sector.
-                    for (uint j = 0; j < scanningBlockSizeInSectors / 512; j++)
+                    for (uint j = 0; j < scanningBlockSizeInBytes / 512; j++)
                     {
                         byte[] sector = new byte[512];
                         Array.Copy(chunk, sectorLocalAddress, sector, 0, 512);
@@ -98,12 +96,12 @@ namespace SectorViewer
                         {
                             Console.WriteLine("\nPattern from sector {0}", absoluteSectorAddress + j);
                             fileClass.appendToFile(fileName, Convert.ToString(absoluteSectorAddress + j));
-                            patternFoundStatus++;
+                            patternsFound++;
                         }
                         sectorLocalAddress += 512;
-                        testStatus++;
+                        sectorsScanned++;
                     }
-                    if (testStatus % 1000 == 0)
+                    if (sectorsScanned % 1000 == 0)
                         Console.Write(".");
                    
                 }
@@ -120,7 +118,7 @@ namespace SectorViewer
                         Console.WriteLine("\nPattern from sector: {0}", readAddress);
                         fileClass.addToLogFile(string.Format("Found pattern from sector: {0}", readAddress));
                         fileClass.appendToFile(fileName, Convert.ToString(readAddress));
-                        patternFoundStatus++;
+                        patternsFound++;
                     }
 
                     if (i % 1000 == 0)
@@ -128,7 +126,7 @@ namespace SectorViewer
                 }
 
             }
-            Console.WriteLine("{0} scanning finished. Patterns found {1}", driveName, patternFoundStatus);
+            Console.WriteLine("{0} scanning finished. Patterns found {1}", driveName, patternsFound);
         }
 
         /// <summary>

@@ -11,18 +11,18 @@ namespace SectorViewer
 
         /// <summary>
         /// At 33832 sectors per second, 2,000,000,000 sectors give 59116 seconds, 985 minutes,
-        /// shown as "0h:25m"; the first division yields seconds, not minutes.
+        /// shown as "16h:25m".
         /// </summary>
         public string estimateScanningDuration(long driveSizeInSectors)
         {
 
             //approx. 33832 sectors read per second
-            long minutes = driveSizeInSectors / 33832; 
-            minutes = minutes / 60;
+            long seconds = driveSizeInSectors / 33832; 
+            long minutes = seconds / 60;
             
-            long seconds = minutes % 60;
-            minutes = minutes / 60;
-            string workTime = string.Format("{0}h:{1:d2}m", minutes, seconds);
+            long hours = minutes / 60;
+            minutes = minutes % 60;
+            string workTime = string.Format("{0}h:{1:d2}m", hours, minutes);
             return workTime;
         }
 

@@ -64,15 +64,15 @@ namespace SectorViewer
 
 
             IntPtr hDevice;
-            int driveTypeIsRead;
+            int letterIndex;
             string volumeDiskName;
 
             // Start from an empty list, otherwise a second call lists every volume again
             Variables.volumeArray.Clear();
 
-            for (driveTypeIsRead = 0; driveTypeIsRead < 26; driveTypeIsRead++)
+            for (letterIndex = 0; letterIndex < 26; letterIndex++)
             {
-                convertVolumeLetter(Convert.ToString(alphabet[driveTypeIsRead]));
+                convertVolumeLetter(Convert.ToString(alphabet[letterIndex]));
                 volumeDiskName = Variables.volumeDisk;
 
                 // Volumes with no root directory and network drives are skipped because they
@@ -83,7 +83,7 @@ namespace SectorViewer
                     Console.WriteLine("Handle {0}",hDevice);
                     // Compares handle and sentinel as strings, i.e. by their decimal text.
                     if (Convert.ToString(hDevice) != Convert.ToString(Extern.INVALID_HANDLE_VALUE))
-                        Variables.volumeArray.Add(alphabet[driveTypeIsRead]);
+                        Variables.volumeArray.Add(alphabet[letterIndex]);
                     Extern.CloseHandle(hDevice);
            
 
