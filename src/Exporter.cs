@@ -43,11 +43,6 @@ namespace SectorViewer
             uint sectorSize = Convert.ToUInt32(lengthInBytes);
             byte[] stream = readDrive.readSector(driveName, startSector, Convert.ToUInt32(lengthInBytes), sectorSize);
 
-            //Making a memory stream from the byte array just to check if it really is some sort of image
-            MemoryStream exportedMemoryStream = new MemoryStream();
-                exportedMemoryStream.Write(stream, 0, stream.Length);
-
-
             //Converting byte array to image
             FileStream ImagefileStream = File.Create(string.Format("export_{0}.jpg", startSector));
             // The raw bytes are written unchanged, and the name always ends in .jpg whatever the

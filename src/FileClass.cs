@@ -44,9 +44,8 @@ namespace SectorViewer
             //lines is zero if the file is empty - we have to add fictional line for reading from .txt later
             if (numberOfLines < 1) { numberOfLines++; }
 
-            int temp = numberOfLines;
             fileStreamReader.Close();
-            return temp;
+            return numberOfLines;
         }
 
         public string generateFileName(string driveName)

@@ -788,7 +788,7 @@ namespace SectorViewer
 			
 			// Define log file for this application
 			// function automatically checks if it exists and creates a new file if needed
-			fileHandler.addToLogFile(string.Format("------------ Start ------------"));
+			fileHandler.addToLogFile("------------ Start ------------");
 			fileHandler.addToLogFile(string.Format("Default folder: {0}", General.Variables.currentDirectory));
 		}
 		
@@ -811,16 +811,16 @@ namespace SectorViewer
 				// An empty box is reset to "0" and the caret is put after it, so the parse below
 				// never sees an empty string.
 				General.Variables.sectorAddress = 0;
-				this.SectorBox1.Text = string.Format("0");
+				this.SectorBox1.Text = "0";
 				this.SectorBox1.Select(1,0);
 			}
 
 			// An entry past the last sector of the current device clears the box and sends the
 			// address back to 0.
-			if (Convert.ToInt64(this.SectorBox1.Text.ToString()) > General.Variables.lastSectorOfDisk)
+			if (Convert.ToInt64(this.SectorBox1.Text) > General.Variables.lastSectorOfDisk)
 			{
 				General.Variables.sectorAddress = 0;
-				this.SectorBox1.Text = string.Format("");
+				this.SectorBox1.Text = "";
 			}
 		}
 		
@@ -945,7 +945,7 @@ namespace SectorViewer
 			}
 			else
 			{
-				General.Variables.sectorAddress = Convert.ToInt64(SectorBox1.Text.ToString());
+				General.Variables.sectorAddress = Convert.ToInt64(SectorBox1.Text);
 			}
 
 			// if this address is out of bounds 
@@ -963,9 +963,6 @@ namespace SectorViewer
 		/// </summary>
 		private void loadSectorOnForm1()
 		{
-			// Some of the useful functions
-			Util utilities = new Util();
-
 			// show the sector address on status bar
 			SectorNrPanel.Text = string.Format("PS: {0}", General.Variables.sectorAddress);
 			
@@ -1044,8 +1041,7 @@ namespace SectorViewer
 			tempBuffer = readDrive.readSector(selected, General.Variables.sectorAddress, 512, 512);
 
 			// 512 bytes in a sector
-			uint width = 0;
-			width += 512;
+			int width = 512;
 
 			//Clear the text box first
 			this.textBox2.Clear();
@@ -1061,7 +1057,7 @@ namespace SectorViewer
 				// and key handlers use this fixed width to map between the two boxes.
 				hexString[i] = string.Format("{0:x2} ", tempBuffer[i]);				
 			}
-			address = string.Join("", hexString, 0, Convert.ToInt32(width));
+			address = string.Join("", hexString, 0, width);
 			this.textBox2.Text = address;
 
 			// Clear the text box first      
@@ -1085,7 +1081,7 @@ namespace SectorViewer
 				}
 			}
 			
-			symbol = string.Join("", charString, 0, Convert.ToInt32(width));
+			symbol = string.Join("", charString, 0, width);
 			this.textBox3.Text = symbol;
 			// Display MD5 of the sector read
 			textBoxOutput.AppendText(String.Format("\r\n{0}", utilities.calculateMD5(tempBuffer)));
@@ -1324,10 +1320,10 @@ namespace SectorViewer
 				// if the current sector is out of
 				// bounds after a different device is selected
 				// set it back to 0
-				if (this.SectorBox1.Text.Length == 0 || Convert.ToInt64(this.SectorBox1.Text.ToString()) > General.Variables.lastSectorOfDisk)
+				if (this.SectorBox1.Text.Length == 0 || Convert.ToInt64(this.SectorBox1.Text) > General.Variables.lastSectorOfDisk)
 				{
 					General.Variables.sectorAddress = 0;
-					this.SectorBox1.Text = string.Format("0");
+					this.SectorBox1.Text = "0";
 				}
 					
 				this.loadSector();
@@ -1642,7 +1638,7 @@ namespace SectorViewer
 			try
 			{
 				// Print image			
-				pictureBox1.Image = (System.Drawing.Image)bitmapImage;
+				pictureBox1.Image = bitmapImage;
 			}
 			catch (Exception err)
 			{
@@ -1815,7 +1811,7 @@ namespace SectorViewer
 				SectorNrPanel.Text = string.Format("PS: {0}", General.Variables.sectorAddressArray[tempCurrentAddress]);	
 				this.SectorBox1.Text = string.Format("{0}", General.Variables.sectorAddressArray[tempCurrentAddress]);
 				this.trackBar1.Value = Convert.ToInt32(Math.Min(Convert.ToInt64(General.Variables.sectorAddressArray[tempCurrentAddress]), this.trackBar1.Maximum));				
-				Console.WriteLine("\nLoad Sector: {0}",this.SectorBox1.Text.ToString());
+				Console.WriteLine("\nLoad Sector: {0}",this.SectorBox1.Text);
 				
 				// Load the sector and show in hex view
 				long tempSectorAddress = Convert.ToInt64(General.Variables.sectorAddressArray[tempCurrentAddress]);
@@ -1881,10 +1877,10 @@ namespace SectorViewer
 		private void menuItemExportAsFile_Click(object sender, System.EventArgs e)
 		{
 			// Load the sector
-			long tempAddress = this.SectorBox1.Text.Length == 0 ? 0 : Convert.ToInt64(this.SectorBox1.Text.ToString());
+			long tempAddress = this.SectorBox1.Text.Length == 0 ? 0 : Convert.ToInt64(this.SectorBox1.Text);
 
 			// get the size of drive		
-			long maximumSize = Convert.ToInt64(labelDriveSize.Text.ToString());
+			long maximumSize = Convert.ToInt64(labelDriveSize.Text);
 			uint desiredSize = 0;
 
 			// Declare required objects
@@ -1911,13 +1907,12 @@ namespace SectorViewer
 					if ((maximumSize - (tempAddress*512)) < (5*1024*1024))
 						desiredSize = Convert.ToUInt32(maximumSize - (tempAddress*512));
 					else
-						desiredSize = Convert.ToUInt32(5*1024*1024);
+						desiredSize = 5*1024*1024;
 
 					byte[] tempBuffer = readDrive.readSector(selected, tempAddress, desiredSize, desiredSize);
 					
 					// Write a stream
-					uint test1 = Convert.ToUInt32(tempBuffer.LongLength);
-					tempStream.Write(tempBuffer, 0 , Convert.ToInt32(test1));
+					tempStream.Write(tempBuffer, 0, tempBuffer.Length);
 					tempStream.Close();
 				}
 			}

@@ -56,14 +56,13 @@ namespace SectorViewer
         /// </summary>
         public ArrayList checkDriveNames(int numberOfDrivesToTry)
         {
-            ReadDrive readDrive = new ReadDrive();
             Util util = new Util();
             IntPtr driveHandle;
             ArrayList codeArray = new ArrayList();
             for (int i = 0; i < numberOfDrivesToTry; i++)
             {
                 string driveName = util.generateDriveName("PhysicalDrive", i);
-                if (readDrive.openPhysicalDrive(driveName, out driveHandle))
+                if (openPhysicalDrive(driveName, out driveHandle))
                     codeArray.Add(i);
                 Extern.CloseHandle(driveHandle);
             }
@@ -115,15 +114,14 @@ namespace SectorViewer
 
         public byte[] readSector(string driveName, long sectorAddress, uint blockSize, uint nNumberOfBytesToRead)
         {
-            ReadDrive readDrive = new ReadDrive();
             IntPtr hDevice;
 
             bool readStatus = false;
 
             uint numberOfBytesRead = 0;
             byte[] sectorBuffer = null;
-            readDrive.openPhysicalDrive(driveName, out hDevice);
-            readDrive.getFilePointer(hDevice, sectorAddress, 0);
+            openPhysicalDrive(driveName, out hDevice);
+            getFilePointer(hDevice, sectorAddress, 0);
             byte[] tempBuffer = new byte[blockSize];
 
             readStatus = Extern.ReadFile(hDevice,tempBuffer, nNumberOfBytesToRead, out numberOfBytesRead, IntPtr.Zero);

@@ -22,29 +22,26 @@ namespace SectorViewer
             
             long hours = minutes / 60;
             minutes = minutes % 60;
-            string workTime = string.Format("{0}h:{1:d2}m", hours, minutes);
-            return workTime;
+            return string.Format("{0}h:{1:d2}m", hours, minutes);
         }
 
 
         public string calculateMD5(byte[] hexBuffer)
         {
             // The provider is never disposed.
-            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider(); ;
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             hexBuffer = md5.ComputeHash(hexBuffer);
 
             string myMd5File = "";
             for (int i = 0; i < hexBuffer.Length; i++)
                 myMd5File += hexBuffer[i].ToString("x2").ToLower();
-            string myMd5File1 = string.Format("MD5 of the sector: {0}", myMd5File);
-            return myMd5File1;
+            return string.Format("MD5 of the sector: {0}", myMd5File);
         }
 
         public string generateDriveName(string driveType, int driveNumber)
         {
             // Produces a device path such as \\.\PhysicalDrive0.
-            string character = string.Format("\\\\.\\{0}{1}", driveType, driveNumber);
-            return character;
+            return string.Format("\\\\.\\{0}{1}", driveType, driveNumber);
         }
 
         //makes version check for FCL support

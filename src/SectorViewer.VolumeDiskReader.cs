@@ -70,7 +70,7 @@ namespace SectorViewer
             // Start from an empty list, otherwise a second call lists every volume again
             Variables.volumeArray.Clear();
 
-            for (letterIndex = 0; letterIndex < 26; letterIndex++)
+            for (letterIndex = 0; letterIndex < alphabet.Length; letterIndex++)
             {
                 convertVolumeLetter(Convert.ToString(alphabet[letterIndex]));
                 volumeDiskName = Variables.volumeDisk;
