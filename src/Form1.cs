@@ -1049,7 +1049,7 @@ namespace SectorViewer
 			// convert byte values to hex
 			int i;
 			string[] hexString = new string[width];
-			string address;
+			string hexText;
 
 			for (i=0; i<width; i++)
 			{
@@ -1057,8 +1057,8 @@ namespace SectorViewer
 				// and key handlers use this fixed width to map between the two boxes.
 				hexString[i] = string.Format("{0:x2} ", tempBuffer[i]);				
 			}
-			address = string.Join("", hexString, 0, width);
-			this.textBox2.Text = address;
+			hexText = string.Join("", hexString, 0, width);
+			this.textBox2.Text = hexText;
 
 			// Clear the text box first      
 			this.textBox3.Clear();

@@ -32,10 +32,10 @@ namespace SectorViewer
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             hexBuffer = md5.ComputeHash(hexBuffer);
 
-            string myMd5File = "";
+            string md5Text = "";
             for (int i = 0; i < hexBuffer.Length; i++)
-                myMd5File += hexBuffer[i].ToString("x2").ToLower();
-            return string.Format("MD5 of the sector: {0}", myMd5File);
+                md5Text += hexBuffer[i].ToString("x2").ToLower();
+            return string.Format("MD5 of the sector: {0}", md5Text);
         }
 
         public string generateDriveName(string driveType, int driveNumber)
