@@ -21,8 +21,7 @@ namespace SectorViewer
             long minutes = seconds / 60;
             
             long hours = minutes / 60;
-            minutes = minutes % 60;
-            return string.Format("{0}h:{1:d2}m", hours, minutes);
+            return string.Format("{0}h:{1:d2}m", hours, minutes % 60);
         }
 
 
